@@ -208,14 +208,15 @@ public static class Engine
 
     public static void RunFrame()
     {
-        foreach (MonoBehaviour script in Scripts(objects).Where(s => !s.started))
+        List<MonoBehaviour> scripts = Scripts(objects);
+        foreach (MonoBehaviour script in scripts.Where(s => !s.started))
         {
             script.started = true;
             Send(script, "Start");
         }
-        Scripts(objects).ForEach(s => Send(s, "FixedUpdate"));
+        scripts.ForEach(s => Send(s, "FixedUpdate"));
         Contacts();
-        Scripts(objects).ForEach(s => Send(s, "Update"));
+        scripts.ForEach(s => Send(s, "Update"));
         objects.RemoveAll(o => Destroyed(o.transform));
         destroyed.Clear();
         Input.last = Input.keys;
