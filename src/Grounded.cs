@@ -6,6 +6,7 @@ public class Grounded : MonoBehaviour
     /// Set in Start from the parent, so this object must be a child of the runner.
     /// </summary>
     private GameObject uwoMario;
+    private int groundContacts;
     // Start is called before the first frame update
     void Start()
     {
@@ -25,6 +26,7 @@ public class Grounded : MonoBehaviour
     {
         if (collision.collider.tag == "Ground")
         {
+            groundContacts++;
             uwoMario.GetComponent<marioMovement>().isGrounded = true;
         }
     }
@@ -33,7 +35,7 @@ public class Grounded : MonoBehaviour
     {
         if (collision.collider.tag == "Ground")
         {
-            uwoMario.GetComponent<marioMovement>().isGrounded = false;
+            uwoMario.GetComponent<marioMovement>().isGrounded = --groundContacts > 0;
         }
     }
 }

@@ -4,6 +4,7 @@ public class GroundedGoose : MonoBehaviour
 {
     private GameObject goose;
     private BoxCollider2D gcb;
+    private int groundContacts;
     // Start is called before the first frame update
     void Start()
     {
@@ -22,6 +23,7 @@ public class GroundedGoose : MonoBehaviour
     {
         if (collision.collider.tag == "Ground")
         {
+            groundContacts++;
             goose.GetComponent<GooseMovement>().isGroundedg = true;
         }
         // Ignores only this child's collider; the goose's own collider reacts separately.
@@ -33,10 +35,10 @@ public class GroundedGoose : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D collision)
     {
-        // Leaving any one ground collider clears the flag, even if another is still touched.
+        // Clears the flag only when no ground collider is still touched.
         if (collision.collider.tag == "Ground")
         {
-            goose.GetComponent<GooseMovement>().isGroundedg = false;
+            goose.GetComponent<GooseMovement>().isGroundedg = --groundContacts > 0;
         }
         
     }

@@ -31,6 +31,8 @@ public class GameTests
     public void JumpOnlyWhileGrounded()
     {
         Level();
+        new GameObject("Ground").AddComponent<BoxCollider2D>().transform.position = new Vector3(0, -1, 0);
+        Play("right 60");
         Play("jump");
         Assert.Equal(new Vector2(0, 10), runner.GetComponent<Rigidbody2D>().velocity);
         runner.transform.position = new Vector3(0, 5, 0);
@@ -79,6 +81,7 @@ public class GameTests
     public void GooseWalksLeftAndEndsTheGame()
     {
         Level();
+        new GameObject("Ground").AddComponent<BoxCollider2D>().transform.position = new Vector3(12, -1, 0);
         Play("60");
         Assert.Equal(11, X(geese[0]), 3);
         Assert.Equal(true, geese[0].animatorg.parameters["gooseGrounded"]);
