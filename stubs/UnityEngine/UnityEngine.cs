@@ -95,7 +95,7 @@ public record struct Vector3(float x, float y, float z)
 
 public static class Mathf
 {
-    public static float Round(float f) => (float)Math.Round(f);
+    public static float Round(float f) => MathF.Round(f);
 }
 
 public record struct Color(float r, float g, float b, float a)
