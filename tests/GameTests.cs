@@ -1,4 +1,4 @@
-// The jobs of the game through the example's screens and frame loop; one class, so they run one at a time.
+// The game played through the example's screens and frame loop; one class, so the tests run one at a time.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
