@@ -68,7 +68,7 @@ public static class Screens
         timerText.gameObject.AddComponent<Timer>().timerText = timerText;
     }
 
-    private static GameObject Box(string tag, float x, float y, float width = 1, float height = 1, GameObject parent = null)
+    public static GameObject Box(string tag, float x, float y, float width = 1, float height = 1, GameObject parent = null)
     {
         GameObject box = new GameObject(tag);
         box.transform.parent = parent?.transform;

@@ -31,7 +31,7 @@ public class GameTests
     public void JumpOnlyWhileGrounded()
     {
         Level();
-        new GameObject("Ground").AddComponent<BoxCollider2D>().transform.position = new Vector3(0, -1, 0);
+        Box("Ground", 0, -1);
         Play("right 60");
         Play("jump");
         Assert.Equal(new Vector2(0, 10), runner.GetComponent<Rigidbody2D>().velocity);
@@ -81,7 +81,7 @@ public class GameTests
     public void GooseWalksLeftAndEndsTheGame()
     {
         Level();
-        new GameObject("Ground").AddComponent<BoxCollider2D>().transform.position = new Vector3(12, -1, 0);
+        Box("Ground", 12, -1);
         Play("60");
         Assert.Equal(11, X(geese[0]), 3);
         Assert.Equal(true, geese[0].animatorg.parameters["gooseGrounded"]);
